@@ -105,6 +105,11 @@ public class Stage1Play : MonoBehaviour
     private IEnumerator ClickDollRoutine()
     {
         yield return null;
+
+        // Taking all three dolls wakes the sister.
+        Sister1.SetActive (false);
+        Sister2.SetActive (true);
+        FailStage ();
     }
 
     public void ClearStage()

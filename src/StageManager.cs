@@ -57,10 +57,16 @@ public class StageManager : MonoBehaviour {
 
 	// 지도 다음 버튼
 	public void NextMap () {
+		if (map == 1) {
+			SwitchMap ();
+		}
 	}
 
 	// 지도 이전 버튼
 	public void PrevMap () {
+		if (map == 2) {
+			SwitchMap ();
+		}
 	}
 
 	// 지도 switch
