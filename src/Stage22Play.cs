@@ -103,9 +103,9 @@ public class Stage22Play : MonoBehaviour {
 	}
 
 	IEnumerator Tail3R(){
-		ControlBlocker.SetActive(false);	
-		yield return new WaitForSeconds(1f	);
 		ControlBlocker.SetActive(true);	
+		yield return new WaitForSeconds(1f	);
+		ControlBlocker.SetActive(false);	
 		FailStage();
 	}
 
