@@ -126,6 +126,7 @@ public class Stage18Play : MonoBehaviour
 
         stageManager.SwitchMap();
 
+        Dog2.SetActive (false);
         Dog3.SetActive (true);
 
         ControlBlocker.SetActive (false);

@@ -356,13 +356,13 @@ public class Stage2Play : MonoBehaviour {
     {
         // The label is set on the prefab before cloning, so the clone gets the current count.
         NGetCDPanelLabel.text = "(" + amount + "/5)";
-        // Each call adds a new clone under UIRoot. Only the latest one is tracked, so
-        // CloseNGetCDPanel hides just that clone.
+        // Each call adds a new clone under UIRoot. Only the latest one is tracked, and
+        // CloseNGetCDPanel destroys it, so closed clones do not pile up.
         Lastest_NGetCDPanelClone = NGUITools.AddChild(this.UIRoot, NGetCDPanel);
         Lastest_NGetCDPanelClone.SetActive(true);
     }
     public void CloseNGetCDPanel()
     {
-        Lastest_NGetCDPanelClone.SetActive(false);
+        Destroy(Lastest_NGetCDPanelClone);
     }
 }

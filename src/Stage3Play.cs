@@ -130,8 +130,10 @@ public class Stage3Play : MonoBehaviour {
 		OpenNGetKnifePanel();
 	}
 	public void ClickBlanket() {
+		ControlBlocker.SetActive(true);
 		Blanket_N.SetActive(false);
 		Blanket_Y.SetActive(true);
+		StartCoroutine(ClickBlanketRoutine());
 	}
 
 	IEnumerator ClickBlanketRoutine() {

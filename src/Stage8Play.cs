@@ -68,8 +68,8 @@ public class Stage8Play : MonoBehaviour {
 		Hero2.SetActive (false);
 		Rocker.SetActive (false);
 
-		// CD가 이미 나타났다면
-		if (CD.activeSelf == true) {
+		// CD가 이미 나타났거나 스테이지를 클리어했다면
+		if (CD.activeSelf == true || ClearPanel.activeSelf) {
 			return;
 		}
 

@@ -91,6 +91,14 @@ namespace UnityEngine
 			copy.SetActive(original.activeSelf);
 			return copy;
 		}
+
+		/// <summary>Takes the object, with its children, out of the scene.</summary>
+		public static void Destroy(GameObject obj)
+		{
+			obj.SetActive(false);
+			obj.transform.parent = null;
+			GameObject.scene.Remove(obj);
+		}
 	}
 
 	public sealed class GameObject : Object

@@ -60,7 +60,7 @@ public class StageTests
 	}
 
 	[Fact]
-	public void Stage3ToolClearsAfterThreeSecondsAndTheRobberFails()
+	public void Stage3ToolClearsAfterThreeSecondsAndTheRobberOrTheBlanketFails()
 	{
 		Stage3Play play = Scene.Stage<Stage3Play>("Stage3", 3, "Tool");
 		Item tool = Scene.Item(play.ItemTool, i => i.stage3Play = play);
@@ -75,6 +75,15 @@ public class StageTests
 		Assert.False(play.FailPanel.activeSelf);
 		Engine.Run(0.2f);
 		Assert.True(play.FailPanel.activeSelf);
+
+		play = Scene.Stage<Stage3Play>("Stage3", 3, "Blanket_N Sister1");
+		play.ClickBlanket();
+		Engine.Run(2.9f);
+		Assert.True(play.Blanket_Y.activeSelf && play.Sister2.activeSelf && !play.Sister1.activeSelf && play.ControlBlocker.activeSelf);
+		Assert.False(play.FailPanel.activeSelf);
+		Engine.Run(0.2f);
+		Assert.True(play.FailPanel.activeSelf);
+		Assert.False(play.ControlBlocker.activeSelf);
 	}
 
 	[Fact]
@@ -171,6 +180,14 @@ public class StageTests
 		Engine.Run(1.1f);
 		Assert.InRange(cd.transform.localPosition.x, -105f, -89f);
 		Assert.InRange(cd.transform.localPosition.y, -420f, -404f);
+
+		play = Scene.Stage<Stage8Play>("Stage8", 8, "Guitar", p => p.RockerHeadTween.duration = 0.1f);
+		play.ClickGuitar();
+		play.SwitchHero();
+		play.ClickRocker();
+		play.ClickCD();
+		play.FinishRocker();
+		Assert.False(play.Mother.activeSelf || play.FailPanel.activeSelf);
 	}
 
 	[Fact]
