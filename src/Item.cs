@@ -286,13 +286,13 @@ public class Item : MonoBehaviour {
                 {
                     continue;
                 }
-                Item item_this = item.GetComponent<Item>();
-                if(item_index < item_this.item_index)
+                Item other_item = item.GetComponent<Item>();
+                if(item_index < other_item.item_index)
                 {
-                    item_this.item_index -= 1;
+                    other_item.item_index -= 1;
                 }
                 // Every other item is repositioned, even when its index is unchanged.
-                item_this.UpdatePosition();
+                other_item.UpdatePosition();
             }
             gameObject.SetActive(false);
         }

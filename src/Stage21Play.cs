@@ -28,18 +28,18 @@ public class Stage21Play : MonoBehaviour {
 	/// <summary>
 	/// Timer state: zero means stopped, and any positive value counts up every frame.
 	/// </summary>
-	private float d=0;
+	private float timer=0;
 
 	static private int stage = 21;
 
 	void Update () {
-		// The timer only advances once ClickJimBall has made d positive, so it stays idle until
+		// The timer only advances once ClickJimBall has made it positive, so it stays idle until
 		// then.
-		d+=(d>0)?Time.deltaTime:0;
-		// Past five seconds the scene is reset to its first backdrop and the failure runs. d goes
-		// back to zero first so this fires only once.
-		if(d>5){
-			d=0;
+		timer+=(timer>0)?Time.deltaTime:0;
+		// Past five seconds the scene is reset to its first backdrop and the failure runs. The
+		// timer goes back to zero first so this fires only once.
+		if(timer>5){
+			timer=0;
 			Back2.SetActive(false);
 			Back1.SetActive(true);
 			Set2.SetActive(false);
@@ -58,7 +58,7 @@ public class Stage21Play : MonoBehaviour {
 
 	public void ClickJimBall(){
 		// A small positive value, not zero, so that Update starts counting from here.
-		d=0.1f;
+		timer=0.1f;
 		Back1.SetActive(false);
 		Back2.SetActive(true);
 		Ball.SetActive(false);
@@ -69,12 +69,12 @@ public class Stage21Play : MonoBehaviour {
 	public void ClickFail(){
 		// Every tap that ends the level stops the timer, so the timeout cannot show a second panel
 		// afterwards.
-		d=0;
+		timer=0;
 		FailStage();
 	}
 
 	public void ClickDog(){
-		d=0;
+		timer=0;
 		StartCoroutine(ClickDogR());
 
 	}
@@ -90,7 +90,7 @@ public class Stage21Play : MonoBehaviour {
 	}
 
 	public void ClickCD(){
-		d=0;
+		timer=0;
 		ClearStage();
 	}
 

@@ -30,8 +30,8 @@ public class Stage22Play : MonoBehaviour {
 	public  GameObject Stage25Rainbow;
 	public  GameObject Stage25Hero2;
 	public  GameObject Stage25Hero3;
-	private float sd=0;
-	private bool sb=false;
+	private float rainbow_timer=0;
+	private bool is_rainbow_timing=false;
 
 	/// <summary>
 	/// Static, so every instance shares it. Start overwrites it per scene before any clear can be
@@ -49,13 +49,14 @@ public class Stage22Play : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// sd keeps counting while sb is true. The rainbow shows once it reaches three seconds.
-		if(sb){sd+=Time.deltaTime;}
-		// sb is cleared here but sd is not, so sd stays at 3 or more until Stage25ClickSBody
-		// resets it.
-		if(sd>=3f){
+		// rainbow_timer keeps counting while is_rainbow_timing is true. The rainbow shows once it
+		// reaches three seconds.
+		if(is_rainbow_timing){rainbow_timer+=Time.deltaTime;}
+		// is_rainbow_timing is cleared here but rainbow_timer is not, so rainbow_timer stays at 3
+		// or more until Stage25ClickSBody resets it.
+		if(rainbow_timer>=3f){
 			Stage25Rainbow.SetActive(true);
-			sb=false;
+			is_rainbow_timing=false;
 		}
 	}
 	
@@ -120,8 +121,8 @@ public class Stage22Play : MonoBehaviour {
 			Water.SetActive(Water.activeSelf==false);
 			// Each tap starts or stops the rainbow timer. Stopping it resets the elapsed time, so
 			// three seconds must pass without interruption.
-			sb=!sb;
-			if(sb==false)sd=0;
+			is_rainbow_timing=!is_rainbow_timing;
+			if(is_rainbow_timing==false)rainbow_timer=0;
 		}else{			
 			STail1.SetActive(false);
 			STail3.SetActive(true);

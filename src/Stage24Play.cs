@@ -20,7 +20,7 @@ public class Stage24Play : MonoBehaviour {
 	public GameObject[] GetItems;
 	public GameObject[] SlotItems;
 	public GameObject[] UseItems;
-	private int sumw=0;
+	private int weight_sum=0;
 	private int useItem_count=0;
 	public GameObject CD;
 
@@ -81,7 +81,7 @@ public class Stage24Play : MonoBehaviour {
 		if(useItem_count>=3){
 			// Weights are 30, 30, 20, 20, 15, 15. For example, 30+20+15=65 fails, while
 			// 20+20+15=55 passes.
-			if(sumw>55){
+			if(weight_sum>55){
 				
 				ControlBlocker.SetActive(true);	
 				// B and the used items move together by up to -250 through UpdateBY, offset from
@@ -129,42 +129,42 @@ public class Stage24Play : MonoBehaviour {
 	public void UseItem1(){
 		int i=0;
 		UseItems[i].SetActive(true);
-		sumw+=30;		
+		weight_sum+=30;		
 		CheckUseItem();
 	}
 
 	public void UseItem2(){
 		int i=1;
 		UseItems[i].SetActive(true);
-		sumw+=30;
+		weight_sum+=30;
 		CheckUseItem();
 	}
 
 	public void UseItem3(){
 		int i=2;
 		UseItems[i].SetActive(true);
-		sumw+=20;
+		weight_sum+=20;
 		CheckUseItem();
 	}
 	
 	public void UseItem4(){
 		int i=3;
 		UseItems[i].SetActive(true);
-		sumw+=20;
+		weight_sum+=20;
 		CheckUseItem();
 	}
 
 	public void UseItem5(){
 		int i=4;
 		UseItems[i].SetActive(true);
-		sumw+=15;
+		weight_sum+=15;
 		CheckUseItem();
 	}
 
 	public void UseItem6(){
 		int i=5;
 		UseItems[i].SetActive(true);
-		sumw+=15;
+		weight_sum+=15;
 		CheckUseItem();
 	}
 

@@ -49,10 +49,10 @@ public class Stage29Play : MonoBehaviour {
 	public GameObject	Hero9;
 
 	public void ClickHero1Foot() {
-		StartCoroutine (CH1FR ());
+		StartCoroutine (ClickHero1FootR ());
 	}
 
-	private IEnumerator CH1FR() {
+	private IEnumerator ClickHero1FootR() {
 		// The blocker stays up for the full 3 seconds of this sequence, so no other tap can start
 		// a coroutine that changes the same objects.
 		ControlBlocker.SetActive (true);

@@ -72,7 +72,7 @@ public class Stage2Play : MonoBehaviour {
 	public GameObject UIRoot;
 	public GameObject NGetCDPanel;
 	public UILabel NGetCDPanelLabel;
-	private GameObject Lastest_NGetCDPanelClone;
+	private GameObject Latest_NGetCDPanelClone;
 
 	private void Awake() {
 		int tmpstage;
@@ -358,11 +358,11 @@ public class Stage2Play : MonoBehaviour {
         NGetCDPanelLabel.text = "(" + amount + "/5)";
         // Each call adds a new clone under UIRoot. Only the latest one is tracked, and
         // CloseNGetCDPanel destroys it, so closed clones do not pile up.
-        Lastest_NGetCDPanelClone = NGUITools.AddChild(this.UIRoot, NGetCDPanel);
-        Lastest_NGetCDPanelClone.SetActive(true);
+        Latest_NGetCDPanelClone = NGUITools.AddChild(this.UIRoot, NGetCDPanel);
+        Latest_NGetCDPanelClone.SetActive(true);
     }
     public void CloseNGetCDPanel()
     {
-        Destroy(Lastest_NGetCDPanelClone);
+        Destroy(Latest_NGetCDPanelClone);
     }
 }
