@@ -6,7 +6,6 @@ using Spine.Unity;
 
 public class IntroObject41 : MonoBehaviour
 {
-    UI2DSprite sp;
     public GameObject c1;
     public GameObject c2;
     public GameObject Obejct42;
@@ -15,7 +14,6 @@ public class IntroObject41 : MonoBehaviour
 
     void Start()
     {
-        sp = this.gameObject.GetComponent<UI2DSprite>();
         StartCoroutine(Motion());
     }
 

@@ -48,8 +48,8 @@ public class Stage14Play : MonoBehaviour
 
             blockstate = !blockstate;
 
-            Block1.SetActive (blockstate ? false : true);
-            Block2.SetActive (blockstate ? true : false);
+            Block1.SetActive (!blockstate);
+            Block2.SetActive (blockstate);
         }
     }
 

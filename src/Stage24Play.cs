@@ -35,40 +35,34 @@ public class Stage24Play : MonoBehaviour {
 	static private int stage = 24;
 
 	public void ClickItem1(){
-		int i=0;
-		Items[i].SetActive(false);
-		GetItems[i].SetActive(true);
-		SlotItems[i].SetActive(true);
+		Items[0].SetActive(false);
+		GetItems[0].SetActive(true);
+		SlotItems[0].SetActive(true);
 	}
 	public void ClickItem2(){
-		int i=1;
-		Items[i].SetActive(false);
-		GetItems[i].SetActive(true);
-		SlotItems[i].SetActive(true);
+		Items[1].SetActive(false);
+		GetItems[1].SetActive(true);
+		SlotItems[1].SetActive(true);
 	}
 	public void ClickItem3(){
-		int i=2;
-		Items[i].SetActive(false);
-		GetItems[i].SetActive(true);
-		SlotItems[i].SetActive(true);
+		Items[2].SetActive(false);
+		GetItems[2].SetActive(true);
+		SlotItems[2].SetActive(true);
 	}
 	public void ClickItem4(){
-		int i=3;
-		Items[i].SetActive(false);
-		GetItems[i].SetActive(true);
-		SlotItems[i].SetActive(true);
+		Items[3].SetActive(false);
+		GetItems[3].SetActive(true);
+		SlotItems[3].SetActive(true);
 	}
 	public void ClickItem5(){
-		int i=4;
-		Items[i].SetActive(false);
-		GetItems[i].SetActive(true);
-		SlotItems[i].SetActive(true);
+		Items[4].SetActive(false);
+		GetItems[4].SetActive(true);
+		SlotItems[4].SetActive(true);
 	}
 	public void ClickItem6(){
-		int i=5;
-		Items[i].SetActive(false);
-		GetItems[i].SetActive(true);
-		SlotItems[i].SetActive(true);
+		Items[5].SetActive(false);
+		GetItems[5].SetActive(true);
+		SlotItems[5].SetActive(true);
 	}
 
 	public void CheckUseItem(){
@@ -127,43 +121,37 @@ public class Stage24Play : MonoBehaviour {
 
 
 	public void UseItem1(){
-		int i=0;
-		UseItems[i].SetActive(true);
+		UseItems[0].SetActive(true);
 		weight_sum+=30;		
 		CheckUseItem();
 	}
 
 	public void UseItem2(){
-		int i=1;
-		UseItems[i].SetActive(true);
+		UseItems[1].SetActive(true);
 		weight_sum+=30;
 		CheckUseItem();
 	}
 
 	public void UseItem3(){
-		int i=2;
-		UseItems[i].SetActive(true);
+		UseItems[2].SetActive(true);
 		weight_sum+=20;
 		CheckUseItem();
 	}
 	
 	public void UseItem4(){
-		int i=3;
-		UseItems[i].SetActive(true);
+		UseItems[3].SetActive(true);
 		weight_sum+=20;
 		CheckUseItem();
 	}
 
 	public void UseItem5(){
-		int i=4;
-		UseItems[i].SetActive(true);
+		UseItems[4].SetActive(true);
 		weight_sum+=15;
 		CheckUseItem();
 	}
 
 	public void UseItem6(){
-		int i=5;
-		UseItems[i].SetActive(true);
+		UseItems[5].SetActive(true);
 		weight_sum+=15;
 		CheckUseItem();
 	}

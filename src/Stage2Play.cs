@@ -75,12 +75,10 @@ public class Stage2Play : MonoBehaviour {
 	private GameObject Latest_NGetCDPanelClone;
 
 	private void Awake() {
-		int tmpstage;
 		// Reads the digits after the first five characters of the scene name, so "Stage2" gives 2.
 		// If parsing fails, TryParse gives 0, and then ClearStage never raises the saved progress.
 		// A name shorter than five characters throws here.
-		int.TryParse (UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name.Substring (5), out tmpstage);
-		stage = tmpstage;
+		int.TryParse (UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name.Substring (5), out stage);
 	}
 
 	public void CloseGetTool1() {
