@@ -11,7 +11,7 @@ public class Stage9Play : MonoBehaviour {
 	// 기타 오브젝트들
 	public GameObject Back, Button, CD;
 
-	// Obejct 관련 정보
+	// Object 관련 정보
 	public UIButton ObjectRen;
 	public Sprite Object1, Object2;
 
